@@ -1,0 +1,17 @@
+namespace PeldaTro.Client.DailyDilbertWS {
+    using System.ServiceModel;
+    using System.CodeDom.Compiler;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="DailyDilbertWS.DailyDilbertSoap")]
+    public interface DailyDilbertSoap {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/DailyDilbertImage", ReplyAction="*")]
+        PeldaTro.Client.DailyDilbertWS.DailyDilbertImageResponse DailyDilbertImage(PeldaTro.Client.DailyDilbertWS.DailyDilbertImageRequest request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/DailyDilbertImagePath", ReplyAction="*")]
+        PeldaTro.Client.DailyDilbertWS.DailyDilbertImagePathResponse DailyDilbertImagePath(PeldaTro.Client.DailyDilbertWS.DailyDilbertImagePathRequest request);
+    }
+}
