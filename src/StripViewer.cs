@@ -40,7 +40,7 @@ namespace PeldaTro.Client
 				MemoryStream theMemStream = new MemoryStream(bytes);
 				image = new Bitmap(theMemStream);
 				// Saving comes before display, so a failed save leaves the picture box unchanged.
-				image.Save(CreateFolderStructure() + @"\dil.jpg");
+				File.WriteAllBytes(CreateFolderStructure() + @"\dil.jpg", bytes);
 				stripPictureBox.Size = new Size(image.Width, image.Height);
 				stripPictureBox.Image = image;
 			}
