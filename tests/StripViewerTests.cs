@@ -59,6 +59,7 @@ namespace PeldaTro.Client.Tests
         public void Dispose()
         {
             Directory.SetCurrentDirectory(startFolder);
+            Directory.Delete(workingFolder, true);
         }
 
         internal static byte[] Gif(int width, int height)
