@@ -26,11 +26,16 @@ namespace PeldaTro.Client
 		}
 
 		/// <summary>
-		/// Runs when the asynchronous call completes; the End call rethrows any failure from the
-		/// request, which is shown here.
+		/// Runs when the asynchronous call completes, moved onto the form's thread; the End call
+		/// rethrows any failure from the request, which is shown here.
 		/// </summary>
 		private void completeGettingImage( IAsyncResult ar )
 		{
+			if(this.InvokeRequired)
+			{
+				this.Invoke( new AsyncCallback(completeGettingImage), ar );
+				return;
+			}
 			Bitmap image;
 			DailyDilbert obj = (DailyDilbert)ar.AsyncState;
 			try
@@ -42,6 +47,8 @@ namespace PeldaTro.Client
 				// Saving comes before display, so a failed save leaves the picture box unchanged.
 				File.WriteAllBytes(CreateFolderStructure() + @"\dil.jpg", bytes);
 				stripPictureBox.Size = new Size(image.Width, image.Height);
+				if(stripPictureBox.Image != null)
+					stripPictureBox.Image.Dispose();
 				stripPictureBox.Image = image;
 			}
 			catch(Exception e)
@@ -216,7 +223,7 @@ namespace PeldaTro.Client
 				{
 					return;
 				}
-				this.Cursor = Cursors.WaitCursor;
+				this.Invoke( new MethodInvoker(delegate { this.Cursor = Cursors.WaitCursor; }) );
 				
 				WebClient client = new WebClient();
 				DailyDilbert obj;

@@ -94,11 +94,18 @@ namespace PeldaTro.Client.Tests
         public void GetStripShowsTheServedStripAndSavesItInTheDatedFolder()
         {
             StripViewer viewer = ShowViewer();
+            var pictureBox = (PictureBox)viewer.Controls["stripPictureBox"];
+            int cursorChanges = 0;
+            bool offFormThread = false;
+            viewer.CursorChanged += (sender, e) => { cursorChanges++; offFormThread |= viewer.InvokeRequired; };
+            pictureBox.SizeChanged += (sender, e) => offFormThread |= viewer.InvokeRequired;
             ((Button)viewer.Controls["btn_GetStrip"]).PerformClick();
 
-            var pictureBox = (PictureBox)viewer.Controls["stripPictureBox"];
             WaitFor(() => pictureBox.Image != null);
             Assert.Equal(new Size(64, 24), pictureBox.Image.Size);
+            Assert.Equal(2, cursorChanges);
+            Assert.False(offFormThread);
+            Assert.Equal(Cursors.Default, viewer.Cursor);
             string saved = Path.Combine(workingFolder, "Strip", "Dilbert", DateTime.Now.ToString("MMddyyyy"), "dil.jpg");
             Assert.Equal(service.StripBytes, File.ReadAllBytes(saved));
             viewer.Dispose();
