@@ -22,7 +22,7 @@ namespace PeldaTro.Client
 		public StripViewer()
 		{
 			InitializeComponent();
-			this.Text = "Daily Dilbert Strip Viewer Ver" + Application.ProductVersion.ToString();
+			this.Text = "Daily Dilbert Strip Viewer Ver" + Application.ProductVersion;
 		}
 
 		/// <summary>
@@ -148,7 +148,6 @@ namespace PeldaTro.Client
 		private string CreateFolderStructure()
 		{
 			string folderDateName;
-			string dirNameYear;
 			string fullPath;
 
 			// Folder name is two-digit month, two-digit day, then the year, with no separators, so
@@ -225,7 +224,6 @@ namespace PeldaTro.Client
 				}
 				this.Invoke( new MethodInvoker(delegate { this.Cursor = Cursors.WaitCursor; }) );
 				
-				WebClient client = new WebClient();
 				DailyDilbert obj;
 				obj = new DailyDilbert();
 				// The proxy is passed as state so the callback can end the call on the same
