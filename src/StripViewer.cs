@@ -37,10 +37,10 @@ namespace PeldaTro.Client
 				return;
 			}
 			Bitmap image;
-			DailyDilbert obj = (DailyDilbert)ar.AsyncState;
+			DailyDilbert proxy = (DailyDilbert)ar.AsyncState;
 			try
 			{
-				byte[] bytes = obj.EndDailyDilbertImage( ar );
+				byte[] bytes = proxy.EndDailyDilbertImage( ar );
                 
 				MemoryStream theMemStream = new MemoryStream(bytes);
 				image = new Bitmap(theMemStream);
@@ -224,11 +224,11 @@ namespace PeldaTro.Client
 				}
 				this.Invoke( new MethodInvoker(delegate { this.Cursor = Cursors.WaitCursor; }) );
 				
-				DailyDilbert obj;
-				obj = new DailyDilbert();
+				DailyDilbert proxy;
+				proxy = new DailyDilbert();
 				// The proxy is passed as state so the callback can end the call on the same
 				// instance.
-				obj.BeginDailyDilbertImage( new AsyncCallback(completeGettingImage), obj );
+				proxy.BeginDailyDilbertImage( new AsyncCallback(completeGettingImage), proxy );
 			}
 			catch (Exception errx)
 			{
