@@ -10,9 +10,6 @@ namespace PeldaTro.Client
         private IConfigSource source;
         private IConfigSource statSource;
 
-        string Path;
-        string ShowMeter;
-
         public SettingsHelper()
         {
             try
@@ -42,7 +39,7 @@ namespace PeldaTro.Client
                 // and Get fails.
                 IConfig conf =  source.Configs["WatchFolder"];
 
-                return Path = conf.Get("Path");
+                return conf.Get("Path");
 
             }
             set
@@ -61,7 +58,7 @@ namespace PeldaTro.Client
             {
                 IConfig conf = source.Configs["Settings"];
 
-                return Path = conf.Get("ConfirmExit");
+                return conf.Get("ConfirmExit");
 
             }
             set
@@ -78,7 +75,7 @@ namespace PeldaTro.Client
             {
                 IConfig conf = source.Configs["ActivityList"];
 
-                return Path = conf.Get("ShowMeter");
+                return conf.Get("ShowMeter");
 
             }
             set
