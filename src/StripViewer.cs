@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.IO;
-using System.Net;
 using System.Threading;
 using PeldaTro.Client;
 using Nini.Config;
